@@ -67,9 +67,7 @@ namespace UnityEngine
 				pressed = null;
 			}
 
-			List<MonoBehaviour> running = new List<MonoBehaviour>();
-			foreach (Object b in Object.FindObjectsOfType(typeof(MonoBehaviour)))
-				running.Add((MonoBehaviour)b);
+			Object[] running = Object.FindObjectsOfType(typeof(MonoBehaviour));
 			foreach (MonoBehaviour b in running)
 			{
 				if (!b.started)
