@@ -173,8 +173,8 @@ public class Game : MScene {
 	}
 	
 	/// <summary>
-	/// Stars are only raised, never lowered. Advancing currentLevel makes a repeat Complete call
-	/// apply to the next level.
+	/// Stars and maxLevels are only raised, never lowered. Advancing currentLevel makes a repeat
+	/// Complete call apply to the next level.
 	/// </summary>
 	void Complete(bool complete, int stars)
 	{
@@ -185,7 +185,8 @@ public class Game : MScene {
 			if(stars > MApplication.instance.profile.getStars(MApplication.instance.currentLevel))
 				MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
 
-			MApplication.instance.profile.maxLevels = MApplication.instance.currentLevel+1;
+			if(MApplication.instance.profile.maxLevels < MApplication.instance.currentLevel+1)
+				MApplication.instance.profile.maxLevels = MApplication.instance.currentLevel+1;
 
 			MApplication.instance.profile.levels = MApplication.instance.currentLevel+1;
 
@@ -193,7 +194,7 @@ public class Game : MScene {
 
 			// When the newly reached level is the furthest one, its stars are seeded to 0 so it
 			// shows as unlocked.
-			if(MApplication.instance.profile.maxLevels == MApplication.instance.currentLevel+1)
+			if(MApplication.instance.profile.maxLevels == MApplication.instance.currentLevel)
 				MApplication.instance.profile.setStars(MApplication.instance.currentLevel, 0);
 		}
 	}

@@ -236,12 +236,7 @@ public class GameTests
 	[Fact]
 	public void AllMissionsDoneOpenTheFinishPopupAndMoveTheProfileOn()
 	{
-		Start(1);
-		Play("tap 0 -5");
-		Tool(1);
-		Play("tap -0.75 2.25", "tap 2.25 0.75", "wait 61");
-		Tool(3);
-		Play("tap -3.75 -3.75", "tap -0.75 2.25", "tap 2.25 0.75", "wait 61");
+		PlayLevel1();
 		Assert.Equal("Well done!", Text("label"));
 		Assert.True(MApplication.instance.pause);
 		MProfile profile = MApplication.instance.profile;
@@ -249,6 +244,20 @@ public class GameTests
 		Assert.Equal(1, profile.maxLevels);
 		Assert.Equal(1, profile.levels);
 		Assert.Equal(1, MApplication.instance.currentLevel);
+		// Replaying level 1 after level 17 keeps the furthest level reached.
+		Finish();
+		PlayLevel1();
+		Assert.Equal(17, profile.maxLevels);
+	}
+
+	static void PlayLevel1()
+	{
+		Start(1);
+		Play("tap 0 -5");
+		Tool(1);
+		Play("tap -0.75 2.25", "tap 2.25 0.75", "wait 61");
+		Tool(3);
+		Play("tap -3.75 -3.75", "tap -0.75 2.25", "tap 2.25 0.75", "wait 61");
 	}
 
 	[Fact]
