@@ -166,9 +166,9 @@ public class Game : MScene {
 	/// Fades a sprite at 2 alpha per second, about half a second from opaque to gone; it stops once
 	/// alpha reaches zero or below.
 	/// </summary>
-	void decA(GameObject godeca){
-		if(godeca.GetComponent<SpriteRenderer>().color.a>0){
-			godeca.GetComponent<SpriteRenderer>().color-= new Color(0, 0, 0, 2f*Time.deltaTime);
+	void decA(GameObject target){
+		if(target.GetComponent<SpriteRenderer>().color.a>0){
+			target.GetComponent<SpriteRenderer>().color-= new Color(0, 0, 0, 2f*Time.deltaTime);
 		}
 	}
 	
@@ -219,8 +219,8 @@ public class Game : MScene {
 	/// true, and the happy sound plays exactly on that transition.
 	/// </summary>
 	public void missionTest(){
-		bool bfg3;
-		bfg3=mission_nogti;
+		bool wasDone;
+		wasDone=mission_nogti;
 			int i=0;
 		for(int g=0; g<on_long_nail_.Length; g++) {
 			if(on_long_nail_[g]){
@@ -232,12 +232,12 @@ public class Game : MScene {
 			mission_nogti=true;
 		}
 		i=0;
-		if(bfg3!=mission_nogti){
+		if(wasDone!=mission_nogti){
 			getSound("sndHappy").play();
 		}
 
 
-		bfg3=mission_pinzet;
+		wasDone=mission_pinzet;
 		for(int g=0; g<on_barb_.Length; g++) {
 			if(on_barb_[g]){
 				i++;
@@ -252,13 +252,13 @@ public class Game : MScene {
 			mission_pinzet=true;
 		}
 		i=0;
-		if(bfg3!=mission_pinzet){
+		if(wasDone!=mission_pinzet){
 			getSound("sndHappy").play();
 		}
 
 
 
-		bfg3=mission_tube;
+		wasDone=mission_tube;
 		for(int g=0; g<on_wart_.Length; g++) {
 			if(on_wart_[g]){
 				i++;
@@ -284,32 +284,32 @@ public class Game : MScene {
 			mission_tube=true;
 		}
 		i=0;
-		if(bfg3!=mission_tube){
+		if(wasDone!=mission_tube){
 			getSound("sndHappy").play();
 		}
 
 
 
-		bfg3=mission_dush;
+		wasDone=mission_dush;
 		// Slot 0 of dirt_bruise_ is the dirt washed by tool 3 and slot 2 is the bruise covered by
 		// tool 6; levels that never set these count them as already done.
 		if(!on_dirt_bruise_[0]){
 			mission_dush=true;
 		}
-		if(bfg3!=mission_dush){
+		if(wasDone!=mission_dush){
 			getSound("sndHappy").play();
 		}
 
 
-		bfg3=mission_plastir;
+		wasDone=mission_plastir;
 		if(!on_dirt_bruise_[2]){
 			mission_plastir=true;
 		}
-		if(bfg3!=mission_plastir){
+		if(wasDone!=mission_plastir){
 			getSound("sndHappy").play();
 		}
 		
-		bfg3=mission_spray;
+		wasDone=mission_spray;
 		// i is reset to 0 only after the tube block, so the dush and plastir checks leave it at 0
 		// here; inserting a counting block before this without resetting i would break the spray
 		// test.
@@ -322,7 +322,7 @@ public class Game : MScene {
 			mission_spray=true;
 		}
 		i=0;
-		if(bfg3!=mission_spray){
+		if(wasDone!=mission_spray){
 			getSound("sndHappy").play();
 		}
 	}
@@ -709,8 +709,8 @@ public class Game : MScene {
 			}
 			scrolltool.GetComponent<scrollToolLeftRight>().Upd(selectedTool);
 			// The arrow colliders are resized only once, on the first unpaused frame.
-			if(t==0){
-				t++;
+			if(arrowsResized==0){
+				arrowsResized++;
 				leftButton.GetComponent<BoxCollider2D>().size = new Vector2(1.85f, 1.55f);
 				rightButton.GetComponent<BoxCollider2D>().size = new Vector2(1.85f, 1.55f);
 			}
@@ -751,11 +751,11 @@ public class Game : MScene {
 						int i=0;
 						for(int g=0; g<long_nail_.Length; g++) {
 							if(on_long_nail_[g]){
-								Vector3 pos5a = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+								Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 								// Nail hit point is offset (+1, -2.4) from the sprite origin with
 								// a 0.6 radius. i counts nails still present before this cut, so
 								// clearing the last nail sets the mission only on the next test.
-								float distanceTo = Vector2.Distance(new Vector2(long_nail_[g].transform.position.x+1, long_nail_[g].transform.position.y-2.4f), new Vector2(pos5a.x, pos5a.y));
+								float distanceTo = Vector2.Distance(new Vector2(long_nail_[g].transform.position.x+1, long_nail_[g].transform.position.y-2.4f), new Vector2(pointerPos.x, pointerPos.y));
 								if(distanceTo < 0.6){
 									on_long_nail_[g]=false;
 									long_nail_[g].renderer.enabled=false;
@@ -782,9 +782,9 @@ public class Game : MScene {
 					}
 					if(!mission_ukol){
 						if(Input.GetMouseButtonUp(0)){
-							Vector3 pos0 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+							Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 							// The injection target is fixed at world point (0,-5) with radius 1.3.
-							float distanceTo = Vector2.Distance(new Vector2(0, -5), new Vector2(pos0.x, pos0.y));
+							float distanceTo = Vector2.Distance(new Vector2(0, -5), new Vector2(pointerPos.x, pointerPos.y));
 							if(distanceTo < 1.3){
 								mission_ukol=true;
 								getSound("sndUkol").play();
@@ -809,8 +809,8 @@ public class Game : MScene {
 							getSound("sndShipci").play();
 							for(int g=0; g<debris_.Length; g++) {
 								if(on_debris_[g]){
-									Vector3 pos1c = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-									float distanceTo = Vector2.Distance(new Vector2(debris_[g].transform.position.x+1, debris_[g].transform.position.y-1), new Vector2(pos1c.x, pos1c.y));
+									Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+									float distanceTo = Vector2.Distance(new Vector2(debris_[g].transform.position.x+1, debris_[g].transform.position.y-1), new Vector2(pointerPos.x, pointerPos.y));
 									if(distanceTo < 0.6){
 										on_debris_[g]=false;
 										debris_[g].renderer.enabled=false;
@@ -819,8 +819,8 @@ public class Game : MScene {
 							}
 							for(int g=0; g<on_barb_.Length; g++) {
 								if(on_barb_[g]){
-									Vector3 pos1c = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-									float distanceTo = Vector2.Distance(new Vector2(barb_[g].transform.position.x+1, barb_[g].transform.position.y-1), new Vector2(pos1c.x, pos1c.y));
+									Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+									float distanceTo = Vector2.Distance(new Vector2(barb_[g].transform.position.x+1, barb_[g].transform.position.y-1), new Vector2(pointerPos.x, pointerPos.y));
 									if(distanceTo < 0.6){
 										on_barb_[g]=false;
 										barb_[g].renderer.enabled=false;
@@ -842,12 +842,12 @@ public class Game : MScene {
 						getSound("sndSpray").play();
 						for(int g=0; g<on_monstr_.Length; g++) {
 							if(on_monstr_[g]){
-								Vector3 pos2a = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+								Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 								// Monster hit-testing uses long_nail_[g] positions rather than
 								// monstr_[g], so on_monstr_ must be no longer than long_nail_ or
 								// this throws.
-								float distanceTo = Vector2.Distance(new Vector2(long_nail_[g].transform.position.x+1, long_nail_[g].transform.position.y-2f), new Vector2(pos2a.x, pos2a.y));
-								float distanceTo2 = Vector2.Distance(new Vector2(long_nail_[g].transform.position.x+2.2f, long_nail_[g].transform.position.y-2), new Vector2(pos2a.x, pos2a.y));
+								float distanceTo = Vector2.Distance(new Vector2(long_nail_[g].transform.position.x+1, long_nail_[g].transform.position.y-2f), new Vector2(pointerPos.x, pointerPos.y));
+								float distanceTo2 = Vector2.Distance(new Vector2(long_nail_[g].transform.position.x+2.2f, long_nail_[g].transform.position.y-2), new Vector2(pointerPos.x, pointerPos.y));
 								if(distanceTo < 0.7 || distanceTo2 < 1){
 									getSound("sndMonstrScream").play();
 									on_monstr_[g]=false;
@@ -860,22 +860,22 @@ public class Game : MScene {
 				
 				if(selectedTool==3){
 					if(Input.GetMouseButton(0)){
-						Vector3 pos3b = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-						if(pos3b.x<3 && pos3b.x>-3 && pos3b.y<3 && pos3b.y>-2){
-							Vector3 newpos3b= tool_[selectedTool].transform.position+ new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-3.2f, -1.2f), 10);
+						Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+						if(pointerPos.x<3 && pointerPos.x>-3 && pointerPos.y<3 && pointerPos.y>-2){
+							Vector3 dropPos= tool_[selectedTool].transform.position+ new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-3.2f, -1.2f), 10);
 							if(!mission_dush)
-								Instantiate(GOKaplya, newpos3b, new Quaternion());
+								Instantiate(GOKaplya, dropPos, new Quaternion());
 							
 							if(!mission_dush){
-								Color c22 = dirt_bruise_[0].renderer.material.color;
+								Color dirtColor = dirt_bruise_[0].renderer.material.color;
 								// The alpha is checked before the decrement below, so washing
 								// needs about 101 held frames: from 1.0 it drops 0.01 per frame
 								// and the mission flips only once alpha has gone below zero.
-								if(c22.a<0){
-									c22.a=0;
+								if(dirtColor.a<0){
+									dirtColor.a=0;
 									mission_dush=true;
 								}
-								dirt_bruise_[0].renderer.material.color= new Color(c22.r, c22.g, c22.b, c22.a-(0.01f));
+								dirt_bruise_[0].renderer.material.color= new Color(dirtColor.r, dirtColor.g, dirtColor.b, dirtColor.a-(0.01f));
 							}
 						}
 					}
@@ -886,8 +886,8 @@ public class Game : MScene {
 					// otherwise.
 					if(mission_pinzet &&  mission_dush){
 						if(Input.GetMouseButtonDown (0)){
-							Vector3 newpos4= Camera.main.ScreenToWorldPoint(Input.mousePosition)+ new Vector3(-1.4f, 0.65f, 10);
-							Instantiate(GOKrem, newpos4, new Quaternion());
+							Vector3 creamPos= Camera.main.ScreenToWorldPoint(Input.mousePosition)+ new Vector3(-1.4f, 0.65f, 10);
+							Instantiate(GOKrem, creamPos, new Quaternion());
 							getSound("sndTube").play();
 						}
 						if(dt>0.5f){
@@ -897,8 +897,8 @@ public class Game : MScene {
 							dt=0.01f;
 							for(int g=0; g<on_toenail_.Length; g++) {
 								if(on_toenail_[g]){
-									Vector3 pos1c = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-									float distanceTo = Vector2.Distance(new Vector2(toenail_[g].transform.position.x+1, toenail_[g].transform.position.y-0.7f), new Vector2(pos1c.x, pos1c.y));
+									Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+									float distanceTo = Vector2.Distance(new Vector2(toenail_[g].transform.position.x+1, toenail_[g].transform.position.y-0.7f), new Vector2(pointerPos.x, pointerPos.y));
 									if(distanceTo < 0.7){
 										on_toenail_[g]=false;
 										toenail_[g].renderer.enabled=false;
@@ -907,8 +907,8 @@ public class Game : MScene {
 							}
 							for(int g=0; g<on_wart_.Length; g++) {
 								if(on_wart_[g]){
-									Vector3 pos1c = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-									float distanceTo = Vector2.Distance(new Vector2(wart_[g].transform.position.x+1.2f, wart_[g].transform.position.y-0.6f), new Vector2(pos1c.x, pos1c.y));
+									Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+									float distanceTo = Vector2.Distance(new Vector2(wart_[g].transform.position.x+1.2f, wart_[g].transform.position.y-0.6f), new Vector2(pointerPos.x, pointerPos.y));
 									if(distanceTo < 0.7){
 										on_wart_[g]=false;
 										wart_[g].renderer.enabled=false;
@@ -920,8 +920,8 @@ public class Game : MScene {
 								// object itself is gone (on_debris_[g] false); otherwise the tap
 								// is ignored.
 								if(on_redness_debris_[g] && !on_debris_[g]){
-									Vector3 pos1c = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-									float distanceTo = Vector2.Distance(new Vector2(redness_debris_[g].transform.position.x+1.2f, redness_debris_[g].transform.position.y-0.6f), new Vector2(pos1c.x, pos1c.y));
+									Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+									float distanceTo = Vector2.Distance(new Vector2(redness_debris_[g].transform.position.x+1.2f, redness_debris_[g].transform.position.y-0.6f), new Vector2(pointerPos.x, pointerPos.y));
 									if(distanceTo < 0.7){
 										on_redness_debris_[g]=false;
 										redness_debris_[g].renderer.enabled=false;
@@ -930,8 +930,8 @@ public class Game : MScene {
 							}
 							for(int g=0; g<on_redness_barb_.Length; g++) {
 								if(on_redness_barb_[g] && !on_barb_[g]){
-									Vector3 pos1c = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-									float distanceTo = Vector2.Distance(new Vector2(redness_barb_[g].transform.position.x+1.2f, redness_barb_[g].transform.position.y-0.6f), new Vector2(pos1c.x, pos1c.y));
+									Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+									float distanceTo = Vector2.Distance(new Vector2(redness_barb_[g].transform.position.x+1.2f, redness_barb_[g].transform.position.y-0.6f), new Vector2(pointerPos.x, pointerPos.y));
 									if(distanceTo < 0.7){
 										on_redness_barb_[g]=false;
 										redness_barb_[g].renderer.enabled=false;
@@ -949,8 +949,8 @@ public class Game : MScene {
 						}
 						if(!mission_plastir){
 							if(Input.GetMouseButtonUp(0)){
-								Vector3 pos6 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-								float distanceTo = Vector2.Distance(new Vector2(-2f, -2f), new Vector2(pos6.x, pos6.y));
+								Vector3 pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+								float distanceTo = Vector2.Distance(new Vector2(-2f, -2f), new Vector2(pointerPos.x, pointerPos.y));
 								// The plaster needs tube, tweezers and washing all done, and is
 								// placed at (-2,-2) within radius 2.
 								if(distanceTo < 2 && mission_pinzet && mission_dush){
@@ -1040,7 +1040,7 @@ public class Game : MScene {
 
 
 	public float stime=30f;
-	int t=0;
+	int arrowsResized=0;
 	public int forwint;
 	public float ltime;
 
