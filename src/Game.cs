@@ -153,7 +153,7 @@ public class Game : MScene {
 		if(MPause.shown)
 			return;
 
-		MPause pause = (Instantiate(this.pause) as GameObject).GetComponent<MPause>();
+		Instantiate(this.pause);
 	}
 
 	void showFinish(string text)
